@@ -42,6 +42,8 @@ namespace BranoTix.Tests {
       Assert.Contains("[ExportMetadata(\"Description\", \"My description\")]", plugin);
       Assert.Contains("new PluginWindowDescriptor(\"windowType1\", \"Type 1\", \"Type 1 of MyPlugin\", typeof(WindowType1))", plugin);
       Assert.Contains("new PluginWindowDescriptor(\"windowType2\", \"Type 2\", \"Type 2 of MyPlugin\", typeof(WindowType2))", plugin);
+      // The macro's key gestures are an initialized array, not an array size
+      Assert.Matches(@"new System\.Windows\.Input\.KeyGesture\[\] \{\s+new System\.Windows\.Input\.KeyGesture\(Key\.M, \(ModifierKeys\.Control \| ModifierKeys\.Shift\)\)\}\);", plugin);
     }
 
     [Fact]
@@ -61,6 +63,8 @@ namespace BranoTix.Tests {
       foreach (PluginClass.CodeContent vb in codeBehind) {
         Assert.Contains("Inherits System.Windows.Controls.UserControl", vb.code);
       }
+      // The macro's key gestures are an initialized array, not an array size
+      Assert.Contains("New System.Windows.Input.KeyGesture() {New System.Windows.Input.KeyGesture(Key.M, (ModifierKeys.Control Or ModifierKeys.Shift))}", plugin);
     }
 
     [Fact]

@@ -377,12 +377,12 @@ namespace BranoTix {
                 new CodePrimitiveExpression("Clear Output"),
                 new CodePrimitiveExpression("Clears the output instantly"),
                 new CodeArrayCreateExpression("System.Int32", new CodePrimitiveExpression(0), new CodePrimitiveExpression(1)),
-                new CodeArrayCreateExpression("System.Windows.Input.KeyGesture",
+                new CodeArrayCreateExpression("System.Windows.Input.KeyGesture", new CodeExpression[] {
                   new CodeObjectCreateExpression(new CodeTypeReference("System.Windows.Input.KeyGesture"),
                     new CodeVariableReferenceExpression("Key.M"),
                     new CodeBinaryOperatorExpression(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("ModifierKeys"), "Control"),
                       CodeBinaryOperatorType.BitwiseOr, new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("ModifierKeys"), "Shift")))
-                  )
+                  })
                 )
               ));
 
