@@ -57,14 +57,14 @@ namespace BranoTix {
 
     public CodeTypeDeclaration CreatePluginClass(CreateContentParameters parameters) {
       // Class declaration
-      CodeTypeDeclaration cabinetClass = new CodeTypeDeclaration("Plugin");
+      CodeTypeDeclaration pluginClass = new CodeTypeDeclaration("Plugin");
       if (parameters.visualBasic) {
-        cabinetClass.BaseTypes.Add(new CodeTypeReference(typeof(object)));
+        pluginClass.BaseTypes.Add(new CodeTypeReference(typeof(object)));
       }
 
       if (interfaceIPlugin) {
         // [Export(typeof(IPlugin))]
-        cabinetClass.CustomAttributes.AddRange(new CodeAttributeDeclaration[] {
+        pluginClass.CustomAttributes.AddRange(new CodeAttributeDeclaration[] {
           new CodeAttributeDeclaration("Export",
             new CodeAttributeArgument(new CodeTypeOfExpression("IPlugin"))
           ),
@@ -84,11 +84,11 @@ namespace BranoTix {
       if (interfaceIPlugin) {
         string interfaceIPlugin = "IPlugin";
         // Base class and interface implementation
-        cabinetClass.BaseTypes.Add(interfaceIPlugin);
+        pluginClass.BaseTypes.Add(interfaceIPlugin);
 
         // Method "Initialize"
         CodeMemberMethod m = new CodeMemberMethod();
-        cabinetClass.Members.Add(m);
+        pluginClass.Members.Add(m);
         m.ImplementationTypes.Add(interfaceIPlugin);
         m.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         m.Name = "Initialize";
@@ -165,7 +165,7 @@ namespace BranoTix {
           // CLASS: IChannelRuleCondition::ConditionExample
           string interfaceClassConditionName = "IChannelRuleCondition";
           CodeTypeDeclaration conditionClass = new CodeTypeDeclaration();
-          cabinetClass.Members.Add(conditionClass);
+          pluginClass.Members.Add(conditionClass);
           if (parameters.visualBasic) {
             conditionClass.BaseTypes.Add(new CodeTypeReference(typeof(object)));
           }
@@ -243,7 +243,7 @@ namespace BranoTix {
 
           string interfaceClassActionName = "IChannelRuleAction";
           CodeTypeDeclaration actionClass = new CodeTypeDeclaration();
-          cabinetClass.Members.Add(actionClass);
+          pluginClass.Members.Add(actionClass);
           if (parameters.visualBasic) {
             actionClass.BaseTypes.Add(new CodeTypeReference(typeof(object)));
           }
@@ -340,7 +340,7 @@ namespace BranoTix {
         if (parameters.providesMacros) {
           // Field
           CodeMemberField fieldClearMacro = new CodeMemberField();
-          cabinetClass.Members.Add(fieldClearMacro);
+          pluginClass.Members.Add(fieldClearMacro);
           fieldClearMacro.Attributes = MemberAttributes.Private | MemberAttributes.Final;
           fieldClearMacro.Name = "_clearMacro";
           fieldClearMacro.Type = new CodeTypeReference("IMacro");
@@ -348,7 +348,7 @@ namespace BranoTix {
 
           // private void InitMacros() {
           CodeMemberMethod mInitMacros = new CodeMemberMethod();
-          cabinetClass.Members.Add(mInitMacros);
+          pluginClass.Members.Add(mInitMacros);
           mInitMacros.Attributes = MemberAttributes.Private | MemberAttributes.Final;
           mInitMacros.ReturnType = new CodeTypeReference(typeof(void));
           mInitMacros.Name = "InitMacros";
@@ -409,7 +409,7 @@ namespace BranoTix {
 
           // private void DeinitMacros() {
           CodeMemberMethod mDeinitMacros = new CodeMemberMethod();
-          cabinetClass.Members.Add(mDeinitMacros);
+          pluginClass.Members.Add(mDeinitMacros);
           mDeinitMacros.Attributes = MemberAttributes.Private | MemberAttributes.Final;
           mDeinitMacros.ReturnType = new CodeTypeReference(typeof(void));
           mDeinitMacros.Name = "DeinitMacros";
@@ -434,7 +434,7 @@ namespace BranoTix {
 
           // private void MacroExecuted(IMacro macro) {
           CodeMemberMethod mMacroExecuted = new CodeMemberMethod();
-          cabinetClass.Members.Add(mMacroExecuted);
+          pluginClass.Members.Add(mMacroExecuted);
           mMacroExecuted.Attributes = MemberAttributes.Private | MemberAttributes.Final;
           mMacroExecuted.ReturnType = new CodeTypeReference(typeof(void));
           mMacroExecuted.Name = "MacroExecuted";
@@ -470,7 +470,7 @@ namespace BranoTix {
         if (parameters.providesShortcuts) {
           // Field
           CodeMemberField fieldShortcut = new CodeMemberField();
-          cabinetClass.Members.Add(fieldShortcut);
+          pluginClass.Members.Add(fieldShortcut);
           fieldShortcut.Attributes = MemberAttributes.Private | MemberAttributes.Final;
           fieldShortcut.Name = "_shortcut";
           fieldShortcut.Type = new CodeTypeReference("IShortcut");
@@ -478,7 +478,7 @@ namespace BranoTix {
 
           // private void InitShortcuts() {
           CodeMemberMethod mInitShortcuts = new CodeMemberMethod();
-          cabinetClass.Members.Add(mInitShortcuts);
+          pluginClass.Members.Add(mInitShortcuts);
           mInitShortcuts.Attributes = MemberAttributes.Private | MemberAttributes.Final;
           mInitShortcuts.ReturnType = new CodeTypeReference(typeof(void));
           mInitShortcuts.Name = "InitShortcuts";
@@ -550,7 +550,7 @@ namespace BranoTix {
 
           // private void DeinitShortcuts() {
           CodeMemberMethod mDeinitShortcuts = new CodeMemberMethod();
-          cabinetClass.Members.Add(mDeinitShortcuts);
+          pluginClass.Members.Add(mDeinitShortcuts);
           mDeinitShortcuts.Attributes = MemberAttributes.Private | MemberAttributes.Final;
           mDeinitShortcuts.ReturnType = new CodeTypeReference(typeof(void));
           mDeinitShortcuts.Name = "DeinitShortcuts";
@@ -586,7 +586,7 @@ namespace BranoTix {
 
           // Property
           CodeMemberProperty propertyShortcutCommand = new CodeMemberProperty();
-          cabinetClass.Members.Add(propertyShortcutCommand);
+          pluginClass.Members.Add(propertyShortcutCommand);
           propertyShortcutCommand.Attributes = MemberAttributes.Public | MemberAttributes.Static;
           propertyShortcutCommand.Name = "ShortcutCommand";
           propertyShortcutCommand.Type = new CodeTypeReference("RoutedUICommand");
@@ -598,7 +598,7 @@ namespace BranoTix {
 
           // Field
           CodeMemberField fieldShortcutCommand = new CodeMemberField();
-          cabinetClass.Members.Add(fieldShortcutCommand);
+          pluginClass.Members.Add(fieldShortcutCommand);
           fieldShortcutCommand.Attributes = MemberAttributes.Private | MemberAttributes.Static;
           fieldShortcutCommand.Name = "_shortcutCommand";
           fieldShortcutCommand.Type = new CodeTypeReference("RoutedUICommand");
@@ -608,7 +608,7 @@ namespace BranoTix {
 
           // private static void ShortcutExecuted(object sender, System.Windows.Input.ExecutedRoutedEventArgs e) {
           CodeMemberMethod mShortcutExecuted = new CodeMemberMethod();
-          cabinetClass.Members.Add(mShortcutExecuted);
+          pluginClass.Members.Add(mShortcutExecuted);
           mShortcutExecuted.Attributes = MemberAttributes.Private | MemberAttributes.Static;
           mShortcutExecuted.ReturnType = new CodeTypeReference(typeof(void));
           mShortcutExecuted.Name = "ShortcutExecuted";
@@ -643,7 +643,7 @@ namespace BranoTix {
 
         // Property
         CodeMemberProperty propertyApplication = new CodeMemberProperty();
-        cabinetClass.Members.Add(propertyApplication);
+        pluginClass.Members.Add(propertyApplication);
         propertyApplication.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         propertyApplication.Name = "Application";
         propertyApplication.Type = new CodeTypeReference("IDirectorApplication");
@@ -655,7 +655,7 @@ namespace BranoTix {
 
         // Field
         CodeMemberField fieldApplication = new CodeMemberField();
-        cabinetClass.Members.Add(fieldApplication);
+        pluginClass.Members.Add(fieldApplication);
         fieldApplication.Attributes = MemberAttributes.Private | MemberAttributes.Final;
         fieldApplication.Name = "_application";
         fieldApplication.Type = new CodeTypeReference("IDirectorApplication");
@@ -667,11 +667,11 @@ namespace BranoTix {
         string interfaceIDisposable = "IDisposable";
 
         // Base class and interface implementation
-        cabinetClass.BaseTypes.Add(interfaceIDisposable);
+        pluginClass.BaseTypes.Add(interfaceIDisposable);
 
         // void Dispose()
         CodeMemberMethod mDispose = new CodeMemberMethod();
-        cabinetClass.Members.Add(mDispose);
+        pluginClass.Members.Add(mDispose);
         mDispose.ImplementationTypes.Add(interfaceIDisposable);
         mDispose.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         mDispose.Name = "Dispose";
@@ -711,11 +711,11 @@ namespace BranoTix {
         string interfaceIWindowProvider = "IWindowProvider";
 
         // Base class and interface implementation
-        cabinetClass.BaseTypes.Add(interfaceIWindowProvider);
+        pluginClass.BaseTypes.Add(interfaceIWindowProvider);
 
         // Property IReadonlyList<PluginWindowDescriptor> SupportedWindowTypes
         CodeMemberProperty pSupportedWindowTypes = new CodeMemberProperty();
-        cabinetClass.Members.Add(pSupportedWindowTypes);
+        pluginClass.Members.Add(pSupportedWindowTypes);
         pSupportedWindowTypes.ImplementationTypes.Add(interfaceIWindowProvider);
         pSupportedWindowTypes.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         pSupportedWindowTypes.Name = "SupportedWindowTypes";
@@ -748,13 +748,13 @@ namespace BranoTix {
         string interfaceIConfigurablePlugin = "IConfigurablePlugin";
 
         // Base class and interface implementation
-        cabinetClass.BaseTypes.Add(interfaceIConfigurablePlugin);
+        pluginClass.BaseTypes.Add(interfaceIConfigurablePlugin);
 
         CodeTypeReference interfaceIPluginConfigurationDialog = new CodeTypeReference("IPluginConfigurationDialog");
 
         // Property IPluginConfigurationDialog ConfigurationDialogContent
         CodeMemberProperty pConfigurationDialog = new CodeMemberProperty();
-        cabinetClass.Members.Add(pConfigurationDialog);
+        pluginClass.Members.Add(pConfigurationDialog);
         pConfigurationDialog.ImplementationTypes.Add(interfaceIConfigurablePlugin);
         pConfigurationDialog.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         pConfigurationDialog.Name = "ConfigurationDialogContent";
@@ -778,7 +778,7 @@ namespace BranoTix {
 
         // Method void LoadConfiguration(Dictionary<string, string> configuration)
         CodeMemberMethod m = new CodeMemberMethod();
-        cabinetClass.Members.Add(m);
+        pluginClass.Members.Add(m);
         m.ImplementationTypes.Add(interfaceIConfigurablePlugin);
         m.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         m.Name = "LoadConfiguration";
@@ -794,7 +794,7 @@ namespace BranoTix {
 
         // Method Dictionary<string, string> SaveConfiguration()
         CodeMemberMethod m2 = new CodeMemberMethod();
-        cabinetClass.Members.Add(m2);
+        pluginClass.Members.Add(m2);
         m2.ImplementationTypes.Add(interfaceIConfigurablePlugin);
         m2.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         m2.Name = "SaveConfiguration";
@@ -821,11 +821,11 @@ namespace BranoTix {
         string interfaceIShotboxExtender = "IShotboxExtender";
 
         // Base class and interface implementation
-        cabinetClass.BaseTypes.Add(interfaceIShotboxExtender);
+        pluginClass.BaseTypes.Add(interfaceIShotboxExtender);
 
         // Property string Title
         CodeMemberProperty pTitle = new CodeMemberProperty();
-        cabinetClass.Members.Add(pTitle);
+        pluginClass.Members.Add(pTitle);
         pTitle.ImplementationTypes.Add(interfaceIShotboxExtender);
         pTitle.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         pTitle.Name = "Title";
@@ -845,7 +845,7 @@ namespace BranoTix {
 
         // Method void Load(ShotboxClient client, IChannel channel, ITemplateDataValue tdv, Action<ShotboxEntry> AddEntry, CancellationToken cancellationToken)
         CodeMemberMethod m = new CodeMemberMethod();
-        cabinetClass.Members.Add(m);
+        pluginClass.Members.Add(m);
         m.ImplementationTypes.Add(interfaceIShotboxExtender);
         m.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         m.Name = "Load";
@@ -920,7 +920,7 @@ namespace BranoTix {
         // Fields
         for (int i = 1; i < 4; i++) {
           CodeMemberField fieldHelper = new CodeMemberField();
-          cabinetClass.Members.Add(fieldHelper);
+          pluginClass.Members.Add(fieldHelper);
           fieldHelper.Name = "image" + i.ToString();
           fieldHelper.Attributes = MemberAttributes.Private | MemberAttributes.Final;
           fieldHelper.Type = new CodeTypeReference("ImageSource");
@@ -929,7 +929,7 @@ namespace BranoTix {
 
         // private class MyTag {
         CodeTypeDeclaration mTag = new CodeTypeDeclaration();
-        cabinetClass.Members.Add(mTag);
+        pluginClass.Members.Add(mTag);
         mTag.Name = "MyTag";
         //     public string targetString;
         mTag.IsClass = true;
@@ -960,7 +960,7 @@ namespace BranoTix {
 
         // private void ActionA() {
         CodeMemberMethod mActionA = new CodeMemberMethod();
-        cabinetClass.Members.Add(mActionA);
+        pluginClass.Members.Add(mActionA);
         mActionA.Attributes = MemberAttributes.Private | MemberAttributes.Final;
         mActionA.Name = "ActionA";
 
@@ -978,7 +978,7 @@ namespace BranoTix {
 
         // private void ActionB() {
         CodeMemberMethod mActionB = new CodeMemberMethod();
-        cabinetClass.Members.Add(mActionB);
+        pluginClass.Members.Add(mActionB);
         mActionB.Attributes = MemberAttributes.Private | MemberAttributes.Final;
         mActionB.Name = "ActionB";
 
@@ -996,7 +996,7 @@ namespace BranoTix {
  </summary>", true));
         // Method bool Filter(string searchString, ShotboxEntry entry)
         CodeMemberMethod mFilter = new CodeMemberMethod();
-        cabinetClass.Members.Add(mFilter);
+        pluginClass.Members.Add(mFilter);
         mFilter.ImplementationTypes.Add(interfaceIShotboxExtender);
         mFilter.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         mFilter.Name = "Filter";
@@ -1020,7 +1020,7 @@ namespace BranoTix {
 
           // Method Uri Picked(ShotboxEntry entry)
         CodeMemberMethod mPicked = new CodeMemberMethod();
-        cabinetClass.Members.Add(mPicked);
+        pluginClass.Members.Add(mPicked);
         mPicked.ImplementationTypes.Add(interfaceIShotboxExtender);
         mPicked.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         mPicked.Name = "Picked";
@@ -1052,16 +1052,16 @@ namespace BranoTix {
         string interfaceIPluginWindow = "IPluginWindow";
 
         // Base class and interface implementation
-        cabinetClass.BaseTypes.Add(interfaceIPluginWindow);
+        pluginClass.BaseTypes.Add(interfaceIPluginWindow);
 
         // Comment
-        cabinetClass.Comments.Add(new CodeCommentStatement(@"<summary>
+        pluginClass.Comments.Add(new CodeCommentStatement(@"<summary>
  A custom dockable window that can be used as part of the Director's window layout.
  </summary>", true));
 
         // Constructor
         CodeConstructor m = new CodeConstructor();
-        cabinetClass.Members.Add(m);
+        pluginClass.Members.Add(m);
         m.ImplementationTypes.Add(interfaceIPluginWindow);
         m.Attributes = MemberAttributes.Public | MemberAttributes.Final;
 
@@ -1071,7 +1071,7 @@ namespace BranoTix {
 
         // Method
         CodeMemberMethod mInitialize = new CodeMemberMethod();
-        cabinetClass.Members.Add(mInitialize);
+        pluginClass.Members.Add(mInitialize);
         mInitialize.ImplementationTypes.Add(interfaceIPluginWindow);
         mInitialize.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         mInitialize.Name = "Initialize";
@@ -1086,7 +1086,7 @@ namespace BranoTix {
 
         // Property PopupContent
         CodeMemberProperty pPopupContent = new CodeMemberProperty();
-        cabinetClass.Members.Add(pPopupContent);
+        pluginClass.Members.Add(pPopupContent);
         pPopupContent.ImplementationTypes.Add(interfaceIPluginWindow);
         pPopupContent.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         pPopupContent.Name = "PopupContent";
@@ -1104,7 +1104,7 @@ namespace BranoTix {
 
         // Property WindowContent
         CodeMemberProperty pWindowContent = new CodeMemberProperty();
-        cabinetClass.Members.Add(pWindowContent);
+        pluginClass.Members.Add(pWindowContent);
         pWindowContent.ImplementationTypes.Add(interfaceIPluginWindow);
         pWindowContent.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         pWindowContent.Name = "WindowContent";
@@ -1119,7 +1119,7 @@ namespace BranoTix {
 
         // Method void LoadLayoutSettings(Dictionary<string, string> settings)
         CodeMemberMethod mLoadLayoutSettings = new CodeMemberMethod();
-        cabinetClass.Members.Add(mLoadLayoutSettings);
+        pluginClass.Members.Add(mLoadLayoutSettings);
         mLoadLayoutSettings.ImplementationTypes.Add(interfaceIPluginWindow);
         mLoadLayoutSettings.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         mLoadLayoutSettings.Name = "LoadLayoutSettings";
@@ -1140,7 +1140,7 @@ namespace BranoTix {
 
         // Method Dictionary<string, string> SaveLayoutSettings()
         CodeMemberMethod mSaveLayoutSettings = new CodeMemberMethod();
-        cabinetClass.Members.Add(mSaveLayoutSettings);
+        pluginClass.Members.Add(mSaveLayoutSettings);
         mSaveLayoutSettings.ImplementationTypes.Add(interfaceIPluginWindow);
         mSaveLayoutSettings.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         mSaveLayoutSettings.Name = "SaveLayoutSettings";
@@ -1165,16 +1165,16 @@ namespace BranoTix {
         string interfaceIPluginConfigurationDialog = "IPluginConfigurationDialog";
 
         // Base class and interface implementation
-        cabinetClass.BaseTypes.Add(interfaceIPluginConfigurationDialog);
+        pluginClass.BaseTypes.Add(interfaceIPluginConfigurationDialog);
 
         // Comment
-        cabinetClass.Comments.Add(new CodeCommentStatement(@"<summary>
+        pluginClass.Comments.Add(new CodeCommentStatement(@"<summary>
  A dialog used to change a plug-ins configuration.
  </summary>", true));
 
         // Constructor
         CodeConstructor m = new CodeConstructor();
-        cabinetClass.Members.Add(m);
+        pluginClass.Members.Add(m);
         m.ImplementationTypes.Add(interfaceIPluginConfigurationDialog);
         m.Attributes = MemberAttributes.Public | MemberAttributes.Final;
 
@@ -1183,7 +1183,7 @@ namespace BranoTix {
 
         // Property WindowContent
         CodeMemberProperty pWindowContent = new CodeMemberProperty();
-        cabinetClass.Members.Add(pWindowContent);
+        pluginClass.Members.Add(pWindowContent);
         pWindowContent.ImplementationTypes.Add(interfaceIPluginConfigurationDialog);
         pWindowContent.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         pWindowContent.Name = "WindowContent";
@@ -1199,7 +1199,7 @@ namespace BranoTix {
 
         // Property IsValid
         CodeMemberProperty pIsValid = new CodeMemberProperty();
-        cabinetClass.Members.Add(pIsValid);
+        pluginClass.Members.Add(pIsValid);
         pIsValid.ImplementationTypes.Add(interfaceIPluginConfigurationDialog);
         pIsValid.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         pIsValid.Name = "IsValid";
@@ -1216,7 +1216,7 @@ namespace BranoTix {
 
         // Property IsCancelable
         CodeMemberProperty pIsCancelable = new CodeMemberProperty();
-        cabinetClass.Members.Add(pIsCancelable);
+        pluginClass.Members.Add(pIsCancelable);
         pIsCancelable.ImplementationTypes.Add(interfaceIPluginConfigurationDialog);
         pIsCancelable.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         pIsCancelable.Name = "IsCancelable";
@@ -1232,7 +1232,7 @@ namespace BranoTix {
 
         // Method Save()
         CodeMemberMethod mSave = new CodeMemberMethod();
-        cabinetClass.Members.Add(mSave);
+        pluginClass.Members.Add(mSave);
         mSave.ImplementationTypes.Add(interfaceIPluginConfigurationDialog);
         mSave.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         mSave.Name = "Save";
@@ -1244,7 +1244,7 @@ namespace BranoTix {
 
         // Method Cancel()
         CodeMemberMethod mCancel = new CodeMemberMethod();
-        cabinetClass.Members.Add(mCancel);
+        pluginClass.Members.Add(mCancel);
         mCancel.ImplementationTypes.Add(interfaceIPluginConfigurationDialog);
         mCancel.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         mCancel.Name = "Cancel";
@@ -1259,11 +1259,11 @@ namespace BranoTix {
         string interfaceIChannelRuleProvider = "IChannelRuleProvider";
 
         // Base class and interface implementation
-        cabinetClass.BaseTypes.Add(interfaceIChannelRuleProvider);
+        pluginClass.BaseTypes.Add(interfaceIChannelRuleProvider);
 
         // Property
         CodeMemberProperty pConditions = new CodeMemberProperty();
-        cabinetClass.Members.Add(pConditions);
+        pluginClass.Members.Add(pConditions);
         pConditions.ImplementationTypes.Add(interfaceIChannelRuleProvider);
         pConditions.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         pConditions.Name = "Conditions";
@@ -1277,7 +1277,7 @@ namespace BranoTix {
 
         // Property
         CodeMemberProperty pActions = new CodeMemberProperty();
-        cabinetClass.Members.Add(pActions);
+        pluginClass.Members.Add(pActions);
         pActions.ImplementationTypes.Add(interfaceIChannelRuleProvider);
         pActions.Attributes = MemberAttributes.Public | MemberAttributes.Final;
         pActions.Name = "Actions";
@@ -1291,7 +1291,7 @@ namespace BranoTix {
 
         // Field
         CodeMemberField fieldConditions = new CodeMemberField();
-        cabinetClass.Members.Add(fieldConditions);
+        pluginClass.Members.Add(fieldConditions);
         fieldConditions.Attributes = MemberAttributes.Private | MemberAttributes.Final;
         fieldConditions.Name = "_conditions";
         fieldConditions.Type = new CodeTypeReference("List", new CodeTypeReference("IChannelRuleCondition"));
@@ -1299,7 +1299,7 @@ namespace BranoTix {
 
         // Field
         CodeMemberField fieldActions = new CodeMemberField();
-        cabinetClass.Members.Add(fieldActions);
+        pluginClass.Members.Add(fieldActions);
         fieldActions.Attributes = MemberAttributes.Private | MemberAttributes.Final;
         fieldActions.Name = "_actions";
         fieldActions.Type = new CodeTypeReference("List", new CodeTypeReference("IChannelRuleAction"));
@@ -1307,7 +1307,7 @@ namespace BranoTix {
 
       }
 
-      return cabinetClass;
+      return pluginClass;
     }
 
     public CodeContent CreateContent(CreateContentParameters parameters) {
@@ -1381,16 +1381,16 @@ namespace BranoTix {
       }
 
       // C# class
-      CodeTypeDeclaration cabinetClass = (new PluginClass() { projectName = projectName,
+      CodeTypeDeclaration pluginClass = (new PluginClass() { projectName = projectName,
         pluginDisplayName = parameters.displayName, pluginDescription = parameters.description,
         configurationDialogTypename = configurationDialogName,
         interfaceIConfigurablePlugin = parameters.configurationLoadSave,
         interfaceIWindowProvider = parameters.windowTypeCount > 0,
         interfaceIShotboxExtender = parameters.extendsShotbox,
         interfaceIChannelRuleProvider = parameters.channelRules, interfaceIPlugin = true }).CreatePluginClass(parameters);
-      pluginNamespace.Types.Add(cabinetClass);
+      pluginNamespace.Types.Add(pluginClass);
       result = new CodeContent() { fileName = "Plugin" + fileEnding, code = GenerateCode(rootCcu, parameters.visualBasic), next = result };
-      pluginNamespace.Types.Remove(cabinetClass);
+      pluginNamespace.Types.Remove(pluginClass);
 
       // Window types
 
