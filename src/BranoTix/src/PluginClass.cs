@@ -392,18 +392,18 @@ namespace BranoTix {
           mInitMacros.Statements.Add(new CodeCommentStatement(@"register that macro with a label for the shortcut manager and a callback that gets triggered after execution"));
 
           // this.Application.MacroManager.Register(_clearMacro, "Plugin: " + projectName, MacroExecuted);
-          CodeExpression mInitMacroCallbackCondition = null;
+          CodeExpression macroCallback = null;
           if (!parameters.visualBasic) {
-            mInitMacroCallbackCondition = new CodeMethodReferenceExpression(new CodeThisReferenceExpression(), "MacroExecuted");
+            macroCallback = new CodeMethodReferenceExpression(new CodeThisReferenceExpression(), "MacroExecuted");
           } else {
             // Handlers are not supported on VB
-            mInitMacroCallbackCondition = new CodeDelegateCreateExpression(new CodeTypeReference("MacroExecuted"), new CodeThisReferenceExpression(), "MacroExecuted");
+            macroCallback = new CodeDelegateCreateExpression(new CodeTypeReference("MacroExecuted"), new CodeThisReferenceExpression(), "MacroExecuted");
           }
           mInitMacros.Statements.Add(new CodeExpressionStatement(
             new CodeMethodInvokeExpression(
               new CodeMethodReferenceExpression(new CodeThisReferenceExpression(), "Application.MacroManager"), "Register", new CodeFieldReferenceExpression(new CodeThisReferenceExpression(), "_clearMacro"),
               new CodePrimitiveExpression("Plugin: " + projectName),
-              mInitMacroCallbackCondition
+              macroCallback
               ) 
             ));
 
@@ -793,20 +793,20 @@ namespace BranoTix {
 
 
         // Method Dictionary<string, string> SaveConfiguration()
-        CodeMemberMethod m2 = new CodeMemberMethod();
-        pluginClass.Members.Add(m2);
-        m2.ImplementationTypes.Add(interfaceIConfigurablePlugin);
-        m2.Attributes = MemberAttributes.Public | MemberAttributes.Final;
-        m2.Name = "SaveConfiguration";
-        m2.ReturnType = configurationType;
+        CodeMemberMethod mSaveConfiguration = new CodeMemberMethod();
+        pluginClass.Members.Add(mSaveConfiguration);
+        mSaveConfiguration.ImplementationTypes.Add(interfaceIConfigurablePlugin);
+        mSaveConfiguration.Attributes = MemberAttributes.Public | MemberAttributes.Final;
+        mSaveConfiguration.Name = "SaveConfiguration";
+        mSaveConfiguration.ReturnType = configurationType;
 
         // Dictionary<string, string> result = null;
-        m2.Statements.Add(new CodeVariableDeclarationStatement(m2.ReturnType, "result", new CodeDefaultValueExpression(m2.ReturnType)));
+        mSaveConfiguration.Statements.Add(new CodeVariableDeclarationStatement(mSaveConfiguration.ReturnType, "result", new CodeDefaultValueExpression(mSaveConfiguration.ReturnType)));
         // return result;
-        m2.Statements.Add(new CodeMethodReturnStatement(new CodeVariableReferenceExpression("result")));
+        mSaveConfiguration.Statements.Add(new CodeMethodReturnStatement(new CodeVariableReferenceExpression("result")));
 
         // Comment
-        m2.Comments.Add(new CodeCommentStatement(@"<summary>
+        mSaveConfiguration.Comments.Add(new CodeCommentStatement(@"<summary>
  Implementation for interface IConfigurablePlugin
  Called when plug-in configuration is being serialized.
  </summary>
