@@ -726,11 +726,11 @@ namespace BranoTix {
         // var result = new List<PluginWindowDescriptor>();
         pSupportedWindowTypes.GetStatements.Add(new CodeVariableDeclarationStatement(listType, "result", new CodeObjectCreateExpression(listType)));
         for (int i = 0; i < parameters.windowTypeCount; ++i) {
-          int v = (i + 1);
+          int windowTypeNumber = i + 1;
           // result.Add(new PluginWindowDescriptor("windowType1", "Type 1", "Type 1 of " + projectName, typeof(WindowType1)));
           pSupportedWindowTypes.GetStatements.Add(new CodeMethodInvokeExpression(new CodeVariableReferenceExpression("result"), "Add", 
-            new CodeObjectCreateExpression(new CodeTypeReference("PluginWindowDescriptor"), new CodePrimitiveExpression("windowType" + v.ToString()), new CodePrimitiveExpression("Type " + v.ToString()), new CodePrimitiveExpression("Type " + v.ToString() + " of " + projectName),
-              new CodeTypeOfExpression("WindowType" + v.ToString()))));
+            new CodeObjectCreateExpression(new CodeTypeReference("PluginWindowDescriptor"), new CodePrimitiveExpression("windowType" + windowTypeNumber.ToString()), new CodePrimitiveExpression("Type " + windowTypeNumber.ToString()), new CodePrimitiveExpression("Type " + windowTypeNumber.ToString() + " of " + projectName),
+              new CodeTypeOfExpression("WindowType" + windowTypeNumber.ToString()))));
         }
 
         // return result;
@@ -1395,8 +1395,8 @@ namespace BranoTix {
       // Window types
 
       for (int i = 0; i < parameters.windowTypeCount; ++i) {
-        int windowTypeC = i + 1;
-        string windowName = "WindowType" + windowTypeC; // e.g. "WindowType1";
+        int windowTypeNumber = i + 1;
+        string windowName = "WindowType" + windowTypeNumber; // e.g. "WindowType1";
 
         // XAML file content
         string codeContentXaml = @"<UserControl x:Class=""" + projectName + "." + windowName + @"""
