@@ -1345,9 +1345,8 @@ namespace BranoTix {
       if (parameters.configurationLoadSave && parameters.configurationDialog) {
         // XAML file content
         configurationDialogName = "ConfigurationDialog";
-        string dialogName = configurationDialogName; // e.g. "ConfigurationDialog";
 
-        string codeContentXamlDialog = @"<UserControl x:Class=""" + projectName + "." + dialogName + @"""
+        string codeContentXamlDialog = @"<UserControl x:Class=""" + projectName + "." + configurationDialogName + @"""
     xmlns=""http://schemas.microsoft.com/winfx/2006/xaml/presentation""
     xmlns:x=""http://schemas.microsoft.com/winfx/2006/xaml""
     xmlns:mc=""http://schemas.openxmlformats.org/markup-compatibility/2006""
@@ -1355,15 +1354,15 @@ namespace BranoTix {
     mc:Ignorable=""d""
     d:DesignHeight=""300"" d:DesignWidth=""300"">
         <Grid>
-            <TextBlock> Please implement this configuration dialog found in " + dialogName + @".xaml </TextBlock>
+            <TextBlock> Please implement this configuration dialog found in " + configurationDialogName + @".xaml </TextBlock>
         </Grid>
 </UserControl>
 ";
-        result = new CodeContent() { fileName = dialogName + ".xaml", code = codeContentXamlDialog, next = result };
+        result = new CodeContent() { fileName = configurationDialogName + ".xaml", code = codeContentXamlDialog, next = result };
 
         // CS file content
         CodeTypeDeclaration dialogClass = (new PluginClass() { projectName = projectName, interfaceIPluginConfigurationDialog = true }).CreatePluginClass(parameters);
-        dialogClass.Name = dialogName;
+        dialogClass.Name = configurationDialogName;
         dialogClass.IsPartial = true;
 
         // Derive from UserControl
@@ -1375,7 +1374,7 @@ namespace BranoTix {
         // Add dialog class to namespace and create code
         pluginNamespace.Types.Add(dialogClass);
 
-        result.children.Add(new CodeContent() { fileName = dialogName + ".xaml" + fileEnding, code = GenerateCode(rootCcu, parameters.visualBasic) });
+        result.children.Add(new CodeContent() { fileName = configurationDialogName + ".xaml" + fileEnding, code = GenerateCode(rootCcu, parameters.visualBasic) });
 
         pluginNamespace.Types.Remove(dialogClass);
       }
