@@ -865,19 +865,19 @@ namespace BranoTix {
         CodeObjectCreateExpression sbEntryCreate = new CodeObjectCreateExpression(new CodeTypeReference("ShotboxEntry"));
 
         for (int i = 1; i < 4; i++) {
-          string nameAdd = "";
+          string itemName = "";
           CodeExpression pickActionExpression = new CodePrimitiveExpression();
           switch (i) {
           case 1:
-            nameAdd = "alpha";
+            itemName = "alpha";
             pickActionExpression = new CodeDelegateCreateExpression(new CodeTypeReference(typeof(System.Action)), new CodeThisReferenceExpression(), "ActionA");
             break;
           case 2:
-            nameAdd = "beta";
+            itemName = "beta";
             pickActionExpression = new CodeDelegateCreateExpression(new CodeTypeReference(typeof(System.Action)), new CodeThisReferenceExpression(), "ActionB");
             break;
           case 3:
-            nameAdd = "charlie";
+            itemName = "charlie";
             break;
           }
           string variableName = "shotbox" + i.ToString();
@@ -886,10 +886,10 @@ namespace BranoTix {
 
           //shotbox1.Description = "Description of item alpha";
           m.Statements.Add(new CodeAssignStatement(
-            new CodePropertyReferenceExpression(new CodeVariableReferenceExpression(variableName), "Description"), new CodePrimitiveExpression("Description of item " + nameAdd)));
+            new CodePropertyReferenceExpression(new CodeVariableReferenceExpression(variableName), "Description"), new CodePrimitiveExpression("Description of item " + itemName)));
           //shotbox1.DisplayName = "Item alpha";
           m.Statements.Add(new CodeAssignStatement(
-            new CodePropertyReferenceExpression(new CodeVariableReferenceExpression(variableName), "DisplayName"), new CodePrimitiveExpression("Item " + nameAdd)));
+            new CodePropertyReferenceExpression(new CodeVariableReferenceExpression(variableName), "DisplayName"), new CodePrimitiveExpression("Item " + itemName)));
           //shotbox1.Thumbnail = this.image1;
           m.Statements.Add(new CodeAssignStatement(
             new CodePropertyReferenceExpression(new CodeVariableReferenceExpression(variableName), "Thumbnail"), new CodeFieldReferenceExpression(new CodeThisReferenceExpression(), "image" + i.ToString())));
@@ -903,7 +903,7 @@ namespace BranoTix {
             new CodeFieldReferenceExpression(
               new CodeCastExpression("MyTag",
                 new CodePropertyReferenceExpression(new CodeVariableReferenceExpression(variableName), "Tag"))
-              , "targetString"), new CodePrimitiveExpression(nameAdd)));
+              , "targetString"), new CodePrimitiveExpression(itemName)));
           m.Statements.Add(new CodeAssignStatement(
             new CodeFieldReferenceExpression(
               new CodeCastExpression("MyTag",
